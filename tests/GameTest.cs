@@ -40,6 +40,13 @@ public abstract class GameTest : IDisposable
         DataScript.introPlayed = false;
     }
 
+    /// <summary>Loads a scene and runs its first frame, where the scripts start.</summary>
+    protected static void Open(string scene)
+    {
+        Player.Load(scene);
+        Player.Frame();
+    }
+
     protected static GameObject Find(string name) => Player.sceneObjects.First(o => o.name == name);
     protected static Vector3 At(string name) => Find(name).transform.position;
     protected static float Alpha(string name) => Find(name).GetComponent<Graphic>().canvasRenderer.GetAlpha();
