@@ -54,13 +54,20 @@ public abstract class GameTest : IDisposable
     protected static bool Playing(string name) => Find(name).GetComponent<AudioSource>().isPlaying;
 
     /// <summary>Writes the save file through the game's SaveLoad, from the given state.</summary>
-    protected void Saved(int levelSelected, bool soundOn = true, params int[] solved)
+    protected static void Saved(int levelSelected, bool soundOn = true, params int[] solved)
     {
         DataScript.data.levelSelected = levelSelected;
         DataScript.data.soundOn = soundOn;
         foreach (int level in solved) typeof(DataScript).GetField($"level{level}Unlocked").SetValue(DataScript.data, true);
         new GameObject("saver").AddComponent<SaveLoad>().Save();
         Restart();
+    }
+
+    /// <summary>What a new run reads back from the save file.</summary>
+    protected static void ReadSave()
+    {
+        Restart();
+        new GameObject("loader").AddComponent<SaveLoad>().Load();
     }
 
     protected static bool Unlocked(int level) => (bool)typeof(DataScript).GetField($"level{level}Unlocked").GetValue(DataScript.data);

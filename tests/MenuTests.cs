@@ -110,8 +110,7 @@ public class MenuTests : GameTest
         TapAndLoad(button);
 
         Assert.Equal(scene, Player.currentScene);
-        Restart();
-        new GameObject("loader").AddComponent<SaveLoad>().Load();
+        ReadSave();
         Assert.Equal(level, DataScript.data.levelSelected);
     }
 
@@ -168,8 +167,7 @@ public class MenuTests : GameTest
         TapAndLoad("TapExtrasButton");
         Host.Tap("TapSoundButton");
         Assert.Equal(0.5f, AudioListener.volume);
-        Restart();
-        new GameObject("loader").AddComponent<SaveLoad>().Load();
+        ReadSave();
         Assert.True(DataScript.data.soundOn);
     }
 
