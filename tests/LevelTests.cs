@@ -124,35 +124,23 @@ public class LevelTests : GameTest
         AssertTileSolved(11);
     }
 
-    [Fact]
-    public void AThreeLayerLevelIsWon()
+    [Theory]
+    [InlineData(21, 3, 8.5f)]
+    [InlineData(31, 4, 10f)]
+    public void AThreeOrFourLayerLevelIsWonLayerByLayer(int level, int layers, float intro)
     {
-        Play(21, 8.5f);
+        Play(level, intro);
 
         Solve("layer1");
-        Solve("layer2", "Layer2Selected");
-        Assert.False(Active("winText"));
-        Solve("layer3", "Layer3Selected");
+        for (int layer = 2; layer <= layers; layer++)
+        {
+            Assert.False(Active("winText"));
+            Solve("layer" + layer, $"Layer{layer}Selected");
+        }
 
         AssertWon("gameWinSound");
-        Assert.True(DataScript.data.level21Unlocked);
-        AssertTileSolved(21);
-    }
-
-    [Fact]
-    public void AFourLayerLevelIsWon()
-    {
-        Play(31, 10f);
-
-        Solve("layer1");
-        Solve("layer2", "Layer2Selected");
-        Solve("layer3", "Layer3Selected");
-        Assert.False(Active("winText"));
-        Solve("layer4", "Layer4Selected");
-
-        AssertWon("gameWinSound");
-        Assert.True(DataScript.data.level31Unlocked);
-        AssertTileSolved(31);
+        Assert.True(Unlocked(level));
+        AssertTileSolved(level);
     }
 
     [Theory]
