@@ -21,7 +21,6 @@ namespace UnityEngine
     {
         /// <summary>The host's fixed step.</summary>
         public static float deltaTime => 1f / 60f;
-        public static float time { get; internal set; }
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }

@@ -43,7 +43,6 @@ namespace UnityEngine
             pendingScene = null;
             currentScene = null;
             frame = 0;
-            Time.time = 0f;
             Input.SetTouches();
             AudioListener.volume = 1f;
         }
@@ -74,7 +73,6 @@ namespace UnityEngine
         public static void Frame()
         {
             frame++;
-            Time.time = (float)(frame * (double)Time.deltaTime);
             foreach (MonoBehaviour b in Live())
                 if (!b.started && b.gameObject.activeSelf && !b.destroyed)
                 {
