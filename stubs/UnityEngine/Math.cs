@@ -121,14 +121,8 @@ namespace UnityEngine
                 float ex = (float)Math.Asin(sx);
                 float ey = (float)Math.Atan2(2f * (w * y + x * z), 1f - 2f * (x * x + y * y));
                 float ez = (float)Math.Atan2(2f * (w * z + x * y), 1f - 2f * (x * x + z * z));
-                return new Vector3(Wrap(ex * Mathf.Rad2Deg), Wrap(ey * Mathf.Rad2Deg), Wrap(ez * Mathf.Rad2Deg));
+                return new Vector3(Mathf.Wrap(ex * Mathf.Rad2Deg), Mathf.Wrap(ey * Mathf.Rad2Deg), Mathf.Wrap(ez * Mathf.Rad2Deg));
             }
-        }
-
-        static float Wrap(float degrees)
-        {
-            degrees %= 360f;
-            return degrees < 0f ? degrees + 360f : degrees;
         }
     }
 
@@ -148,9 +142,15 @@ namespace UnityEngine
         /// <summary>Shortest difference from current to target, in -180..180.</summary>
         public static float DeltaAngle(float current, float target)
         {
-            float delta = (target - current) % 360f;
-            if (delta < 0f) delta += 360f;
+            float delta = Wrap(target - current);
             return delta > 180f ? delta - 360f : delta;
+        }
+
+        /// <summary>Degrees brought into 0..360.</summary>
+        internal static float Wrap(float degrees)
+        {
+            degrees %= 360f;
+            return degrees < 0f ? degrees + 360f : degrees;
         }
     }
 
