@@ -49,7 +49,8 @@ public static class Host
         {
             MethodInfo info = script.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes);
             if (info == null) continue;
-            info.Invoke(script, null);
+            try { info.Invoke(script, null); }
+            catch (TargetInvocationException e) { Player.Fault(script, method, e); }
             Player.Frame();
             return;
         }

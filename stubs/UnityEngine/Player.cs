@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine.UI;
 
 namespace UnityEngine
@@ -23,7 +24,7 @@ namespace UnityEngine
         /// <summary>Builders by scene name: each makes that scene's objects and wires them.</summary>
         public static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 
-        /// <summary>What the game hands outside: scene loads, URLs, shares, review requests.</summary>
+        /// <summary>What the game hands outside: scene loads, URLs, shares, review requests, exceptions.</summary>
         public static event Action<string> Report;
 
         public static string currentScene { get; private set; }
@@ -32,6 +33,10 @@ namespace UnityEngine
 
         /// <summary>Hands a message to the host.</summary>
         public static void Tell(string message) => Report?.Invoke(message);
+
+        /// <summary>An exception a script's message threw: reported, as the engine logs it.</summary>
+        public static void Fault(MonoBehaviour script, string message, Exception e) =>
+            Tell("exception in " + script.GetType().Name + "." + message + ": " + (e is TargetInvocationException { InnerException: Exception inner } ? inner : e).Message);
 
         /// <summary>Destroys every object, as a fresh start of the player.</summary>
         public static void Reset()
@@ -111,7 +116,8 @@ namespace UnityEngine
         {
             if (c.owner.destroyed || !c.owner.gameObject.activeSelf) { c.done = true; return; }
             c.lastFrame = frame;
-            if (!c.routine.MoveNext()) { c.done = true; return; }
+            try { if (!c.routine.MoveNext()) { c.done = true; return; } }
+            catch (Exception e) { c.done = true; Fault(c.owner, "coroutine", e); return; }
             c.waitingOn = c.routine.Current;
             if (c.waitingOn is WaitForSeconds wait) c.resumeAt = Now + wait.seconds;
         }
