@@ -26,9 +26,6 @@ public class MainMenuManager : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        // The saved level and sound setting are loaded before TapPlayButton and the music read them.
-        mainCamera.GetComponent<SaveLoad>().Load();
-
         // DataScript.introPlayed is static, so the slow two-second intro fade runs once per app
         // session; later returns to the menu get the one-second panel fade.
         if(DataScript.introPlayed == false)
@@ -51,6 +48,9 @@ public class MainMenuManager : MonoBehaviour {
         {
             transitionPanel.CrossFadeAlpha(0, 1f, false);
         }
+
+        // The saved level and sound setting are loaded before TapPlayButton and the music read them.
+        mainCamera.GetComponent<SaveLoad>().Load();
 	}
 	
 	// Update is called once per frame

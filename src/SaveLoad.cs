@@ -92,9 +92,9 @@ public class SaveLoad : MonoBehaviour
             // Only the save data type may be created while reading the file
             bf.Binder = new SaveManagerBinder();
             // Load opens the same path that Save writes; the two must stay in step.
-            FileStream file = File.Open(Application.persistentDataPath + "/LayerUpGameData.dat", FileMode.Open);
+            using FileStream file = File.Open(Application.persistentDataPath + "/LayerUpGameData.dat", FileMode.Open);
             // A corrupt file or a rejected type throws here, before any value in DataScript.data
-            // is replaced.
+            // is replaced; using closes the file then too, so a later Save can write it.
             SaveManager data = (SaveManager)bf.Deserialize(file);
             file.Close();
 
