@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
@@ -48,16 +47,22 @@ public class SaveLoadTests : GameTest
     }
 
     [Fact]
-    public void AFileOfAnotherTypeIsRefusedAndLeavesTheDataAsItWas()
+    public void AFileOfAnotherTypeIsReportedAndTheGameGoesOnToWriteAGoodOne()
     {
-        SaveLoad saveLoad = SceneSaveLoad();
         using (FileStream file = File.Create(Path.Combine(dataPath, "LayerUpGameData.dat")))
             new BinaryFormatter().Serialize(file, new List<int> { 1, 2 });
         DataScript.data.levelSelected = 9;
 
-        Assert.Throws<SerializationException>(() => saveLoad.Load());
+        Open("MainMenu");
 
+        Assert.Contains(reports, r => r.StartsWith("exception in MainMenuManager.Start: Unexpected type in save file"));
         Assert.Equal(9, DataScript.data.levelSelected);
         Assert.True(DataScript.data.soundOn);
+        TapAndLoad("TapPlayButton");
+        Assert.Equal("LevelMenu", Player.currentScene);
+        TapAndLoad("TapLevel5Button");
+        Assert.Equal("GameScene5", Player.currentScene);
+        ReadSave();
+        Assert.Equal(5, DataScript.data.levelSelected);
     }
 }
