@@ -72,7 +72,7 @@ public abstract class GameTest : IDisposable
 
     protected static bool Unlocked(int level) => (bool)typeof(DataScript).GetField($"level{level}Unlocked").GetValue(DataScript.data);
 
-    /// <summary>Loads a scene and taps a button there, then waits out its 0.25 s transition.</summary>
+    /// <summary>Taps a button, then waits out the 0.25 s transition to the scene it loads.</summary>
     protected static void TapAndLoad(string method)
     {
         Host.Tap(method);
