@@ -194,8 +194,11 @@ public class IntroManager : MonoBehaviour
           yield return null;
       }
 
-      // Ensure the layer is exactly at the target position when progress is close to 1
+      // Ensure the layers are exactly at the target position when progress is close to 1
       layer0.transform.position = targetPosition4;
+      layer1.transform.position = targetPosition4;
+      layer2.transform.position = targetPosition4;
+      layer3.transform.position = targetPosition4;
 
       // The burst starts 0.1 s after the merge. The 1 s wait after it lets the burst show before
       // the layers leave.
