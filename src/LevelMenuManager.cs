@@ -268,7 +268,7 @@ public class LevelMenuManager : MonoBehaviour
             // Offsets are localPosition x values of the scrolled content. They depend on the
             // button spacing laid out in the scene, so moving or resizing buttons means
             // recomputing every branch.
-            contentObject.transform.localPosition = new Vector3(-500f, 0f, 0f);
+            contentObject.transform.localPosition = new Vector3(-600f, 0f, 0f);
         }
         else if (DataScript.data.levelSelected == 5 || DataScript.data.levelSelected == 6)
         {

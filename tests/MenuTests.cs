@@ -89,7 +89,7 @@ public class MenuTests : GameTest
     }
 
     [Theory]
-    [InlineData(3, -500f)]
+    [InlineData(3, -600f)]
     [InlineData(40, -11400f)]
     [InlineData(0, 0f)]
     public void TheLevelMenuOpensScrolledToTheSavedLevel(int saved, float x)
