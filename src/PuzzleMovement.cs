@@ -234,7 +234,7 @@ public class PuzzleMovement : MonoBehaviour {
                                     forwardButton.SetActive(true);
                                     hintButton.SetActive(false);
                                     gameWin = true;
-                                    startGame = false;
+                                    GameSetup1.GS1.gameStarted = false;
 
                                     // Solving a level sets the unlock flag for that same level
                                     // number and saves; numbers outside 1 to 10 unlock nothing

@@ -335,7 +335,7 @@ public class PuzzleMovement2 : MonoBehaviour {
                                                     forwardButton.SetActive(true);
                                                     hintButton.SetActive(false);
                                                     gameWin = true;
-                                                    startGame = false;
+                                                    GameSetup2.GS2.gameStarted = false;
 
                                                     // Levels 11 to 20 each set their own unlock flag and
                                                     // save; level 11 also hides the tap image.

@@ -443,7 +443,7 @@ public class PuzzleMovement3 : MonoBehaviour
                                                                             hintButton.SetActive(false);
 
                                                                             gameWin = true;
-                                                                            startGame = false;
+                                                                            GameSetup3.GS3.gameStarted = false;
 
                                                                             // Only the branch matching levelSelected sets its
                                                                             // flag and saves. Any other level value saves

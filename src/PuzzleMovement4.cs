@@ -402,15 +402,15 @@ public class PuzzleMovement4 : MonoBehaviour
 						// Counts down only while the match is held; the first hold lasts 0.75 s,
 						// and every later one lasts 1 s, because the reset below sets 1.
 						targetTime -= Time.deltaTime;
-						// Once the countdown runs out it stays at or below zero, so this block
-						// runs again on every later frame while the match holds, saving each time.
+						// Once the countdown runs out the win closes the input gate, so this block
+						// runs once and saves once.
 						if (targetTime <= 0.0f)
 						{
 							winText.SetActive(true);
 							forwardButton.SetActive(true);
 							hintButton.SetActive(false);
 							gameWin = true;
-							startGame = false;
+							GameSetup4.GS4.gameStarted = false;
 
 							// Only levels 31 to 40 set a flag here; any other levelSelected still
 							// shows the win but saves nothing.

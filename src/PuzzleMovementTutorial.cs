@@ -172,7 +172,7 @@ public class PuzzleMovementTutorial : MonoBehaviour
 						forwardButton.SetActive(true);
 						hintButton.SetActive(false);
 						gameWin = true;
-						startGame = false;
+						GameSetupTutorial.GST.gameStarted = false;
 						// Winning the tutorial always unlocks level 1 and saves, no matter what
 						// level is selected.
 						DataScript.data.level1Unlocked = true;

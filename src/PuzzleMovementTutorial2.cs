@@ -189,7 +189,7 @@ public class PuzzleMovementTutorial2 : MonoBehaviour
                                     hintButton.SetActive(false);
 
                                     gameWin = true;
-                                    startGame = false;
+                                    GameSetupTutorial2.GST2.gameStarted = false;
 
                                     // The unlock flag is set before Save so it goes into the file.
                                     DataScript.data.level2Unlocked = true;
