@@ -22,9 +22,9 @@ public class SaveLoad : MonoBehaviour
     public void Save()
     {
         BinaryFormatter bf = new BinaryFormatter();
-        // File.Create truncates an existing file; the stream is closed only if Serialize returns,
-        // so a throw leaves it open.
-        FileStream file = File.Create(Application.persistentDataPath + "/LayerUpGameData.dat");
+        // File.Create truncates an existing file; using closes the stream even if Serialize
+        // throws.
+        using FileStream file = File.Create(Application.persistentDataPath + "/LayerUpGameData.dat");
 
         // Every field is copied, so anything left unset here would be saved as its default.
         SaveManager data = new SaveManager();
