@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -58,7 +59,7 @@ public abstract class GameTest : IDisposable
     {
         DataScript.data.levelSelected = levelSelected;
         DataScript.data.soundOn = soundOn;
-        foreach (int level in solved) typeof(DataScript).GetField($"level{level}Unlocked").SetValue(DataScript.data, true);
+        foreach (int level in solved) UnlockFlag(level).SetValue(DataScript.data, true);
         new GameObject("saver").AddComponent<SaveLoad>().Save();
         Restart();
     }
@@ -70,7 +71,10 @@ public abstract class GameTest : IDisposable
         new GameObject("loader").AddComponent<SaveLoad>().Load();
     }
 
-    protected static bool Unlocked(int level) => (bool)typeof(DataScript).GetField($"level{level}Unlocked").GetValue(DataScript.data);
+    /// <summary>DataScript's unlock flag for a level.</summary>
+    protected static FieldInfo UnlockFlag(int level) => typeof(DataScript).GetField($"level{level}Unlocked");
+
+    protected static bool Unlocked(int level) => (bool)UnlockFlag(level).GetValue(DataScript.data);
 
     /// <summary>Taps a button, then waits out the 0.25 s transition to the scene it loads.</summary>
     protected static void TapAndLoad(string method)

@@ -21,7 +21,7 @@ public class SaveLoadTests : GameTest
         DataScript.data.levelSelected = 27;
         DataScript.data.soundOn = false;
         for (int level = 1; level <= 40; level++)
-            typeof(DataScript).GetField($"level{level}Unlocked").SetValue(DataScript.data, level % 3 == 1);
+            UnlockFlag(level).SetValue(DataScript.data, level % 3 == 1);
         saveLoad.Save();
 
         DataScript.data = new DataScript();
