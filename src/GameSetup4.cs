@@ -44,10 +44,10 @@ public class GameSetup4 : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		mainCamera.orthographic = true;
-		Vector3 leftUpperScreen = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, 0));
-		Vector3 rightLowerScreen = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
-		borderRight.transform.position = new Vector3(rightLowerScreen.x, borderRight.transform.position.y, 0);
-		borderLeft.transform.position = new Vector3(leftUpperScreen.x, borderLeft.transform.position.y, 0);
+		Vector3 LowerLeftCameraCorner = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, 0));
+		Vector3 UpperRightCameraCorner = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
+		borderRight.transform.position = new Vector3(UpperRightCameraCorner.x, borderRight.transform.position.y, 0);
+		borderLeft.transform.position = new Vector3(LowerLeftCameraCorner.x, borderLeft.transform.position.y, 0);
 		mainCamera.orthographic = false;
 
 		transitionPanel.CrossFadeAlpha(0.00f, 2.00f, false);
