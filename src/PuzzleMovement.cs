@@ -148,20 +148,7 @@ public class PuzzleMovement : MonoBehaviour {
         {
             // ROTATION
 
-            Quaternion quat = layer1.transform.rotation;
-
             PuzzleMovement.Calculate();
-
-      
-            // quat is built from the twist but never applied; only the Rotate call below moves the
-            // layer.
-            if (Mathf.Abs(PuzzleMovement.turnAngleDelta) > 0)
-            {
-                Vector3 rotationDeg = Vector3.zero;
-                rotationDeg.z = -PuzzleMovement.turnAngleDelta;
-                quat *= Quaternion.Euler(rotationDeg);
-            }
-            
 
             layer1.transform.Rotate(Vector3.forward * PuzzleMovement.turnAngleDelta, Space.World);
 

@@ -190,34 +190,13 @@ public class PuzzleMovement2 : MonoBehaviour {
             //ROTATION
             if (layer1Selected == true)
             {
-                Quaternion quat = layer1.transform.rotation;
-
                 PuzzleMovement2.Calculate();
-
-
-                if (Mathf.Abs(PuzzleMovement2.turnAngleDelta) > 0)
-                {
-                    Vector3 rotationDeg = Vector3.zero;
-                    rotationDeg.z = -PuzzleMovement2.turnAngleDelta;
-                    // quat is computed but never assigned; the layer is turned by the Rotate call.
-                    quat *= Quaternion.Euler(rotationDeg);
-                }
 
                 layer1.transform.Rotate(Vector3.forward * PuzzleMovement2.turnAngleDelta, Space.World);
             }
             else
             {
-                Quaternion quat = layer2.transform.rotation;
-
                 PuzzleMovement2.Calculate();
-
-
-                if (Mathf.Abs(PuzzleMovement2.turnAngleDelta) > 0)
-                {
-                    Vector3 rotationDeg = Vector3.zero;
-                    rotationDeg.z = -PuzzleMovement2.turnAngleDelta;
-                    quat *= Quaternion.Euler(rotationDeg);
-                }
 
                 layer2.transform.Rotate(Vector3.forward * PuzzleMovement2.turnAngleDelta, Space.World);
             }

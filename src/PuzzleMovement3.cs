@@ -210,15 +210,7 @@ public class PuzzleMovement3 : MonoBehaviour
             if (layer1Selected == true)
             {
                 //Rotate
-                Quaternion rotation = layer1.transform.rotation;
                 PuzzleMovement3.Calculate();
-
-                if (Mathf.Abs(turnAngleDelta) > 0)
-                {
-                    Vector3 rotationDeg = Vector3.zero;
-                    rotationDeg.z = -turnAngleDelta;
-                    rotation *= Quaternion.Euler(rotationDeg);
-                }
 
                 // Calculate leaves turnAngleDelta at 0 without a two-finger twist, so calling
                 // Rotate every frame has no effect on other frames.
@@ -226,30 +218,14 @@ public class PuzzleMovement3 : MonoBehaviour
             }
             else if (layer2Selected == true)
             {
-                Quaternion rotation = layer2.transform.rotation;
                 PuzzleMovement3.Calculate();
-
-                if (Mathf.Abs(turnAngleDelta) > 0)
-                {
-                    Vector3 rotationDeg = Vector3.zero;
-                    rotationDeg.z = -turnAngleDelta;
-                    rotation *= Quaternion.Euler(rotationDeg);
-                }
 
                 layer2.transform.Rotate(Vector3.forward * turnAngleDelta);
             }
             else
             {
                 //Rotate
-                Quaternion rotation = layer3.transform.rotation;
                 PuzzleMovement3.Calculate();
-
-                if (Mathf.Abs(turnAngleDelta) > 0)
-                {
-                    Vector3 rotationDeg = Vector3.zero;
-                    rotationDeg.z = -turnAngleDelta;
-                    rotation *= Quaternion.Euler(rotationDeg);
-                }
 
                 layer3.transform.Rotate(Vector3.forward * turnAngleDelta);
             }

@@ -146,19 +146,8 @@ public class PuzzleMovementTutorial2 : MonoBehaviour
     {
         if (GameSetupTutorial2.GST2.gameStarted == true)
         {
-            // This copy is rotated below but never written back; only the Rotate call moves the
-            // layer.
-            Quaternion rotation = layer1.transform.rotation;
             // Update pinch value
             Calculate();
-
-            // check screen has 2 touches and AT LEAST one of them has moved
-            if (Mathf.Abs(turnAngleDelta) > 0)
-            {
-                Vector3 v = Vector3.zero;
-                v.z = -turnAngleDelta;
-                rotation *= Quaternion.Euler(v);
-            }
 
             // Runs even when the delta is zero, which leaves the layer unchanged.
             layer1.transform.Rotate(Vector3.forward * turnAngleDelta);
