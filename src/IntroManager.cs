@@ -143,19 +143,14 @@ public class IntroManager : MonoBehaviour
       Quaternion initialRotation2 = layer2.transform.rotation;
       Quaternion initialRotation3 = layer3.transform.rotation;
 
-      Quaternion targetRotation1 = Quaternion.Euler(0, 0, 0);
-      Quaternion targetRotation2 = Quaternion.Euler(0, 0, 0);
-      Quaternion targetRotation3 = Quaternion.Euler(0, 0, 0);
-
-
       // One shared progress value turns all four layers together, which takes about 1.33 s.
       while (progressRotate <= 1f)
       {
           // Lerp from initial rotation to the target rotation
           layer0.transform.rotation= Quaternion.Slerp(initialRotation, targetRotation, progressRotate);
-          layer1.transform.rotation = Quaternion.Slerp(initialRotation1, targetRotation1, progressRotate);
-          layer2.transform.rotation = Quaternion.Slerp(initialRotation2, targetRotation2, progressRotate);
-          layer3.transform.rotation = Quaternion.Slerp(initialRotation3, targetRotation3, progressRotate);
+          layer1.transform.rotation = Quaternion.Slerp(initialRotation1, targetRotation, progressRotate);
+          layer2.transform.rotation = Quaternion.Slerp(initialRotation2, targetRotation, progressRotate);
+          layer3.transform.rotation = Quaternion.Slerp(initialRotation3, targetRotation, progressRotate);
 
 
           // Increment progress based on time
@@ -165,9 +160,9 @@ public class IntroManager : MonoBehaviour
 
       // Ensure the object is exactly at the target rotation when progress is close to 1
       layer0.transform.rotation = targetRotation;
-      layer1.transform.rotation = targetRotation1;
-      layer2.transform.rotation = targetRotation2;
-      layer3.transform.rotation = targetRotation3;
+      layer1.transform.rotation = targetRotation;
+      layer2.transform.rotation = targetRotation;
+      layer3.transform.rotation = targetRotation;
 
 
       float progress4 = 0f;

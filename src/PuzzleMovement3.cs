@@ -155,7 +155,7 @@ public class PuzzleMovement3 : MonoBehaviour
                 // -340.
                 turnAngleDelta = Mathf.DeltaAngle(prevTurn, turnAngle);
 
-                if (Mathf.Abs(turnAngleDelta) > 0)
+                if (Mathf.Abs(turnAngleDelta) > minTurnAngle)
                 {
                     // This scales the finger twist by pi/2, about 1.571, so a 20 degree twist
                     // turns the layer about 31.4 degrees.
