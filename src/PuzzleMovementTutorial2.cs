@@ -221,7 +221,7 @@ public class PuzzleMovementTutorial2 : MonoBehaviour
         float result = Vector2.Angle(from, to);
         Vector3 cross = Vector3.Cross(from, to);
 
-        // For a line pointing along +y, the result is 360 - 90 = 270.
+        // For a line pointing along -y, the result is 360 - 90 = 270.
         if (cross.z > 0)
             result = 360f - result;
 
