@@ -75,7 +75,7 @@ public static class Host
         Vector2 after = new Vector2(radius * (float)Math.Cos(radians), radius * (float)Math.Sin(radians));
         Vector2 mid = Middle;
         Input.SetTouches(
-            new Touch { phase = TouchPhase.Moved, position = Offset(mid, after, -1f), deltaPosition = Offset(new Vector2(0f, 0f), after - before, -1f) },
+            new Touch { phase = TouchPhase.Moved, position = Offset(mid, after, -1f), deltaPosition = before - after },
             new Touch { phase = TouchPhase.Moved, position = Offset(mid, after, 1f), deltaPosition = after - before });
         Player.Frame();
         Input.SetTouches();
