@@ -26,7 +26,7 @@ namespace UnityEngine.UI
             to = alpha;
             this.duration = duration;
             elapsed = 0f;
-            if (duration <= 0f) { canvasRenderer.SetAlpha(alpha); elapsed = 1f; this.duration = 1f; }
+            if (duration <= 0f) canvasRenderer.SetAlpha(alpha);
         }
 
         internal void Advance()
